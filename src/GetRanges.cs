@@ -662,11 +662,13 @@ namespace GetRanges
                 // A disabled box marks a property that could not be read, so it is not written.
                 if (tempTb.Enabled)
                 {
-                    // Convert.ToSingle parses with the current culture. It throws FormatException
-                    // for text that is not a number and OverflowException for a value outside the
-                    // float range.
-                    value = (float)Convert.ToSingle(tempTb.Text);
-                    if (!dll.LucamSetProperty(camera, propUP, value, flag))
+                    // float.TryParse parses with the current culture. Text that is not a number,
+                    // or a value outside the float range, is reported and not written.
+                    if (!float.TryParse(tempTb.Text, out value))
+                    {
+                        MessageBox.Show("Cannot Write the " + propUP.ToString() + " property, \"" + tempTb.Text + "\" is not a number");
+                    }
+                    else if (!dll.LucamSetProperty(camera, propUP, value, flag))
                     {
                         MessageBox.Show("Cannot Write the " + propUP.ToString() + " property");
                     }
@@ -912,8 +914,12 @@ namespace GetRanges
             // Set the cursor to an hour glass
             ActiveForm.Cursor = Cursors.WaitCursor;
 
-            // Reset all the Tab pages and tabcontrol
-
+            // Reset all the Tab pages and tabcontrol. The pages of a previous use are disposed,
+            // which frees their controls and removes them from the tab control.
+            while (properties_TC.TabPages.Count > 0)
+            {
+                properties_TC.TabPages[0].Dispose();
+            }
             properties_TC.TabPages.Clear();
             // The width is reset here, and fillRanges then widens the control to fit the columns.
             properties_TC.Width = InterfaceGB.Width;
@@ -988,10 +994,14 @@ namespace GetRanges
                     if (tempTextbox.Enabled)
                     {
                         // The same parsing rules apply as in SetProperty: current culture, and
-                        // exceptions for non-numeric or out-of-range text.
-                        temp = (float)Convert.ToSingle(tempTextbox.Text);
+                        // non-numeric or out-of-range text is reported and not written.
+                        if (!float.TryParse(tempTextbox.Text, out temp))
+                        {
+                            MessageBox.Show(String.Format("Cannot write {0} to camera, \"{1}\" is not a number",
+                                tempArray.Property.ToString(), tempTextbox.Text));
+                        }
                         // Writes use a zero flag.
-                        if (!dll.LucamSetProperty(hcam, tempArray.Property, temp, flag))
+                        else if (!dll.LucamSetProperty(hcam, tempArray.Property, temp, flag))
                         {
                             MessageBox.Show(String.Format("Error #{0}, Cannot write {1} to camera",
                                 api.LastError(), tempArray.Property.ToString()));

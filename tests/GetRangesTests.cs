@@ -217,6 +217,14 @@ namespace GetRanges.Tests
             Box("BRIGHTNESS_Value_LBL").Text = "50";
             Assert.Equal("Error #4, Cannot write BRIGHTNESS to camera", Dialog(() => Click("UpdateBtn")));
             Assert.Equal(7.0f, api.GetProperty(hcam, dll.LucamProperty.BRIGHTNESS));
+
+            // Text that is not a number is refused, and the boxes after it are still written.
+            Box("EXPOSURE_Value_LBL").Text = "abc";
+            Box("BRIGHTNESS_Value_LBL").Text = "3";
+            Assert.Equal("Cannot write EXPOSURE to camera, \"abc\" is not a number", Dialog(() => Click("UpdateBtn")));
+            Assert.Equal(20.0f, api.GetProperty(hcam, dll.LucamProperty.EXPOSURE));
+            Assert.Equal(3.0f, api.GetProperty(hcam, dll.LucamProperty.BRIGHTNESS));
+            Assert.Equal(Cursors.Default, form.Cursor);
         }
 
         [Fact]
