@@ -205,7 +205,7 @@ namespace GetRanges
             this.UpdateBtn.TabIndex = 2;
             this.UpdateBtn.Text = "U&pdate";
             this.UpdateBtn.UseVisualStyleBackColor = true;
-            this.UpdateBtn.Click += new System.EventHandler(this.button1_Click);
+            this.UpdateBtn.Click += new System.EventHandler(this.UpdateBtn_Click);
             // 
             // ReportSaveBtn
             // 
@@ -957,7 +957,7 @@ namespace GetRanges
         /// <para>Writes values from "Current" text boxes to a camera's properties.</para>
         /// </summary>
         //***************************************************************************
-        private void button1_Click(object sender, EventArgs e)
+        private void UpdateBtn_Click(object sender, EventArgs e)
         {
 
             float temp;
