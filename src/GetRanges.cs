@@ -575,7 +575,6 @@ namespace GetRanges
         {
             // All out parameters are assigned before any API call, so every return path leaves
             // them defined.
-            string tempBuffer = "";
             bool retVal = false;
 
             // The current value of the camera property being queried.
@@ -636,9 +635,8 @@ namespace GetRanges
             }
             // The summary text uses the local min, max and default, and the current culture's
             // number format.
-            tempBuffer = propUP.ToString() + ": " + temp1.ToString() + "\t" + "Min: " + min.ToString()
+            temp = propUP.ToString() + ": " + temp1.ToString() + "\t" + "Min: " + min.ToString()
                     + "\t" + "Max: " + max.ToString() + "\t" + "Default: " + defaultVal.ToString();
-            temp = tempBuffer;
 
 
             return retVal;
@@ -1113,7 +1111,6 @@ namespace GetRanges
 
             if (NumCams > 0)
             {
-                camsInfo = new dll.LucamVersion[NumCams];
                 camsInfo = api.EnumCameras();
                 this.CameraSelectionCB.Items.Clear();
                 for (int i = 0; i < NumCams; i++)
